@@ -4,6 +4,10 @@ namespace MiveTo.PlatformInterface
 {
     public partial class BarcodeReadEventArgs: System.EventArgs
     {
+        public string strDataBuffer;
+        public int Symbology;
+        public int SymbologyDetail;
+
         /// <summary>
         /// Symbology values pass through unchanged; buffer holds the decoded barcode text and may
         /// be empty.

@@ -13,6 +13,7 @@ namespace MiveTo.PlatformInterface
 		bool   IsStarted   {get;}
 		void StartScan();
 		    void StopScan();
+		event System.EventHandler<BarcodeReadEventArgs> BarcodeRead;
 		 }
 
 }

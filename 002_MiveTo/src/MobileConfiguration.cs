@@ -43,7 +43,7 @@ namespace MiveTo
             // every GetValue returns its default.
             if (!File.Exists(configFile))
             {
-                string RootDir = Path.GetDirectoryName(Assembly.GetExecutingAssembly().GetName().CodeBase);
+                string RootDir = Path.GetDirectoryName(new Uri(Assembly.GetExecutingAssembly().GetName().CodeBase).LocalPath);
                 string templatePath = Path.Combine(RootDir, @"MiveTo.exe.config");
                 if (!File.Exists(templatePath)) return;
                 File.Copy(templatePath, configFile);

@@ -230,12 +230,13 @@ namespace MiveTo
                             string.Format(Constants.ScanResultTexts[(int)result], TagNrCtrl.Text);
                         this.ResultCtrl.ForeColor = Color.Black;
                         this.BackColor = Color.Green;
-                        ResultImage.Image = Resources.Yes_v3;
+                        ResultImage.Image = Properties.Resources.Yes_v3;
 						ResultImage.Visible = true;
                         LastLoadedListCtrl.Items.Insert(0, TagNrCtrl.Text);
                         TagNrCtrl.Text = "";
                     }
-                    else if (result == ScannerService.ProcessTageResultEnum.ConfirmMoveLocation)
+                    else if (result == ScannerService.ProcessTageResultEnum.ConfirmMoveLocation
+                        || result == ScannerService.ProcessTageResultEnum.ConfirmMoveUnloadLocation)
                     {
                         snd = new Sound(Assembly.GetExecutingAssembly().GetManifestResourceStream("MiveTo.FAULT.WAV"));
                         snd.Play();
@@ -286,7 +287,7 @@ namespace MiveTo
                                                                     : ScannerService.Current.CurrentLoadLocation.ToString();
                                     ResultCtrl.ForeColor = Color.Black;
                                     BackColor = Color.White;
-                                    ResultImage.Image = Resources.Yes_v3;
+                                    ResultImage.Image = Properties.Resources.Yes_v3;
                                     ResultImage.Visible = true;
                                     this.ResultCtrl.Text = Properties.Resources.strNewLoadLocationSelected;
                                     return;
@@ -294,7 +295,7 @@ namespace MiveTo
                             }
                         }
                         
-                        ResultImage.Image = Resources.Stop_v2;
+                        ResultImage.Image = Properties.Resources.Stop_v2;
                         this.ResultCtrl.Text = Constants.ScanResultTexts[(int) result];
                         this.ResultCtrl.ForeColor = Color.White;
                         this.BackColor = Color.Red;
@@ -304,6 +305,7 @@ namespace MiveTo
                         ResultImage.Visible = true;
                     }
                 } while (result == ScannerService.ProcessTageResultEnum.ConfirmMoveLocation
+                    || result == ScannerService.ProcessTageResultEnum.ConfirmMoveUnloadLocation
                     || result == ScannerService.ProcessTageResultEnum.ConfirmSecurityCheck);
             }
             catch (ObjectDisposedException)
@@ -319,7 +321,7 @@ namespace MiveTo
             {
                 SysLog.Write(string.Format("ProcessTag({0},{1}) exception:{2} {3}", TagNrCtrl.Text, secondCall, ex.GetType(), ex.Message));
 
-                ResultImage.Image = Resources.Stop_v2;
+                ResultImage.Image = Properties.Resources.Stop_v2;
                 this.ResultCtrl.Text = string.Format("Exception:{0} {1}", ex.GetType(), ex.Message);
                 this.ResultCtrl.ForeColor = Color.White;
                 this.BackColor = Color.Red;

@@ -11,7 +11,7 @@ using System.ComponentModel;
 using System.Collections.Specialized;
 using System.Text.RegularExpressions;
 using Microsoft.Tools.ServiceModel;
-using PlatformInterface;
+using MiveTo.PlatformInterface;
 using System.Linq;
 
 namespace MiveTo

@@ -88,7 +88,7 @@ namespace MiveTo
 
                     // A container without a ULD number completes with "askuld"; any other location
                     // without a compartment number completes with "askzone".
-                    if (selLoc.LocationType == E_LocationType.Container)
+                    if (selLoc.LocationType == LocationTypeEnum.ULD)
                     {
                         MessageHandler.SendMessage(this, "SelectLoadLocationComplete", string.IsNullOrEmpty(selLoc.ULDNr) ? "askuld" : "");
                     }
@@ -136,7 +136,7 @@ namespace MiveTo
 
                         ScannerService.Current.CurrentLoadLocation = loc;
 
-                        if (loc.LocationType == E_LocationType.Container)
+                        if (loc.LocationType == LocationTypeEnum.ULD)
                         {
                             MessageHandler.SendMessage(this, "SelectLoadLocationComplete", string.IsNullOrEmpty(loc.ULDNr) ? "askuld" : "");
                         }

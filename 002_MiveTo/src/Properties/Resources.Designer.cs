@@ -333,5 +333,26 @@ namespace MiveTo.Properties {
                 return ResourceManager.GetString("strYesButton", resourceCulture);
             }
         }
+        
+        internal static System.Drawing.Bitmap Blue_magnifier {
+            get {
+                object obj = ResourceManager.GetObject("Blue_magnifier", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static System.Drawing.Bitmap Stop_v2 {
+            get {
+                object obj = ResourceManager.GetObject("Stop_v2", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static System.Drawing.Bitmap Yes_v3 {
+            get {
+                object obj = ResourceManager.GetObject("Yes_v3", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
     }
 }
