@@ -38,12 +38,13 @@ namespace MiveTo
             Controls.Add(statusLine);
 
             MenuItem menu = new MenuItem("Menu");
+            menu.MenuItems.Add("Back", delegate { GoBack(); });
             menu.MenuItems.Add("Bags", delegate { Navigate(() => new BagsListControl(), true); });
             menu.MenuItems.Add("About", delegate { Navigate(() => new AboutControl(), true); });
             menu.MenuItems.Add("Check for updates", delegate { Navigate(() => new CheckForUpdatesControl(), true); });
             menu.MenuItems.Add("Log out", delegate { ScannerService.Current.Logout(); ShowLogin(); });
             menu.MenuItems.Add("Exit", delegate { ExitApp(); });
-            Menu = new MainMenu(new MenuItem[] { new MenuItem("Back", delegate { GoBack(); }), menu });
+            Menu = new MainMenu(new MenuItem[] { menu });
         }
 
         protected override void OnLoad(EventArgs e)
@@ -180,13 +181,35 @@ namespace MiveTo
             {
                 IBarcodeHandler handler = currentScreen as IBarcodeHandler;
                 if (handler != null)
+                {
                     handler.BarcodeRead(sender, e);
+                    RefreshBindings(currentScreen, null);
+                }
             });
         }
 
         private void ScannerService_PropertyChanged(object sender, PropertyChangedEventArgs e)
         {
             UpdateStatus();
+            if (currentScreen != null)
+                RefreshBindings(currentScreen, ScannerService.Current);
+        }
+
+        /// <summary>
+        /// Reads again the bound values of a screen's controls, of one data source or of all
+        /// (null). Mono's simple bindings follow only XxxChanged events, not PropertyChanged.
+        /// </summary>
+        private static void RefreshBindings(Control parent, object dataSource)
+        {
+            foreach (Control control in parent.Controls)
+            {
+                foreach (Binding binding in control.DataBindings)
+                {
+                    if (dataSource == null || binding.DataSource == dataSource)
+                        binding.ReadValue();
+                }
+                RefreshBindings(control, dataSource);
+            }
         }
 
         /// <summary>
