@@ -6,6 +6,7 @@ using System;
 using System.ServiceModel;
 using System.ServiceModel.Channels;
 using System.ServiceModel.Security;
+using System.Threading;
 using System.Xml;
 using System.Xml.Serialization;
 
@@ -50,10 +51,15 @@ namespace Microsoft.Tools.ServiceModel
 
         protected TResponse Invoke<TRequest, TResponse>(CFInvokeInfo info, TRequest request)
         {
+            // Mono's HTTP stack waits on tasks that resume on the caller's synchronization
+            // context; a call made on the UI thread (Logout) would wait for itself, so the call
+            // runs without one.
+            SynchronizationContext callerContext = SynchronizationContext.Current;
+            SynchronizationContext.SetSynchronizationContext(null);
             IChannelFactory<IRequestChannel> factory = binding.BuildChannelFactory<IRequestChannel>(Parameters);
-            factory.Open();
             try
             {
+                factory.Open();
                 IRequestChannel channel = factory.CreateChannel(remoteAddress);
                 channel.Open();
                 Message message = Message.CreateMessage(binding.MessageVersion, info.Action, new SerializerBodyWriter(request));
@@ -71,6 +77,7 @@ namespace Microsoft.Tools.ServiceModel
             finally
             {
                 factory.Abort();
+                SynchronizationContext.SetSynchronizationContext(callerContext);
             }
         }
 

@@ -46,7 +46,7 @@ namespace MiveTo.Tests
             MobileConfiguration.Current.SetValue("HostUrl", HostUrl);
             ProgramThread = new Thread(() => typeof(MainForm).Assembly.EntryPoint.Invoke(null, null));
             ProgramThread.Start();
-            Until(() => MainForm.Current != null && MainForm.Current.IsHandleCreated);
+            Until(() => MainForm.Current != null && MainForm.Current.IsHandleCreated, 60000);
             WaitFor(() => Screen is LoginListControl);
         }
 
@@ -142,6 +142,24 @@ namespace MiveTo.Tests
             Control before = Screen;
             Click(mode == ScannerService.FlightModeEnum.Load ? "LoadButton" : "UnloadButton");
             WaitFor(() => Screen != before);
+        }
+
+        /// <summary>From the location list, a location chosen by scanning its ULD number.</summary>
+        public void ScanLocation(string uldNr)
+        {
+            WaitFor(() => Screen is SelectLoadLocationControl);
+            Scan(uldNr);
+            WaitFor(() => Screen is ScanBagsControl);
+        }
+
+        /// <summary>Scans a tag on the scan screen and returns the result text.</summary>
+        public string ScanTag(string tagNr)
+        {
+            Label result = Find<Label>("ResultCtrl");
+            Ui(() => result.Text = "");
+            Scan(tagNr);
+            WaitFor(() => result.Text != "");
+            return Ui(() => result.Text);
         }
 
         /// <summary>A client of the scanner server of its own, to see what reached it.</summary>
