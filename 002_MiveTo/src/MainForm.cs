@@ -19,9 +19,9 @@ namespace MiveTo
         public IPlatform Platform { get; private set; }
 
         private readonly LineStatusControl statusLine = new LineStatusControl();
-        private readonly Stack<Func<Control>> history = new Stack<Func<Control>>();
-        private Func<Control> currentFactory;
-        private Control currentScreen;
+        private readonly Stack<Func<UserControl>> history = new Stack<Func<UserControl>>();
+        private Func<UserControl> currentFactory;
+        private UserControl currentScreen;
 
         public MainForm()
         {
@@ -138,7 +138,7 @@ namespace MiveTo
         /// <summary>
         /// Shows a new screen; with keepHistory, Back returns to the one shown now.
         /// </summary>
-        private void Navigate(Func<Control> factory, bool keepHistory)
+        private void Navigate(Func<UserControl> factory, bool keepHistory)
         {
             if (!keepHistory)
                 history.Clear();
@@ -154,14 +154,16 @@ namespace MiveTo
                 ShowScreen(history.Pop());
         }
 
-        private void ShowScreen(Func<Control> factory)
+        private void ShowScreen(Func<UserControl> factory)
         {
             if (currentScreen != null)
             {
+                // Removed while its controls are still bound: Mono's DataGrid fails when it
+                // loses focus after its data source is gone.
+                Controls.Remove(currentScreen);
                 IScreen leaving = currentScreen as IScreen;
                 if (leaving != null)
                     leaving.OnUnload();
-                Controls.Remove(currentScreen);
                 currentScreen.Dispose();
                 currentScreen = null;
             }

@@ -273,7 +273,8 @@ namespace MiveTo
                         }
                         // Is it a locationnr/ulrnr
                         else if ((TagNrCtrl.Text.Length > 2) &&
-                            (result == ScannerService.ProcessTageResultEnum.TagNotFound))
+                            (result == ScannerService.ProcessTageResultEnum.TagNotFound
+                             || result == ScannerService.ProcessTageResultEnum.InvalidTagNumber))
                         {
                             foreach (var tblLocation in ScannerService.Current.Locations)
                             {

@@ -124,7 +124,17 @@ namespace MiveTo.Tests
         /// <summary>Logged in as the user, on the flight list.</summary>
         public void LoginAs(string user, string password)
         {
-            if (Service.CurrentUser == user && Screen is FlightSelectControl) return;
+            if (Service.IsLoggedIn && Service.CurrentUser == user)
+            {
+                // Back to the flight list, where the session's screens start.
+                while (!(Screen is FlightSelectControl))
+                {
+                    Control before = Screen;
+                    Menu("Back");
+                    WaitFor(() => Screen != before);
+                }
+                return;
+            }
             if (Service.IsLoggedIn) Menu("Log out");
             WaitFor(() => Screen is LoginListControl && Find<Button>("LoginButton").Enabled);
             Scan(user + " " + password);
