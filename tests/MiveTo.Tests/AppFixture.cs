@@ -36,6 +36,7 @@ namespace MiveTo.Tests
         private AppFixture()
         {
             string home = Path.Combine(Path.GetTempPath(), "miveto-tests-" + Guid.NewGuid().ToString("N"));
+            Environment.SetEnvironmentVariable("HOME", home);
             Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", home);
             DataDir = Path.Combine(home, "Soltetia", "BELVERIX");
             Run("cert-sync", "--user --quiet \"" + Path.Combine(Root, "stubs/server/cert.pem") + "\"");
@@ -53,6 +54,11 @@ namespace MiveTo.Tests
         public MainForm Form { get { return MainForm.Current; } }
 
         public ScannerService Service { get { return ScannerService.Current; } }
+
+        public LineStatusControl StatusLine
+        {
+            get { return Ui(() => Form.Controls.OfType<LineStatusControl>().Single()); }
+        }
 
         /// <summary>The screen the main window shows now.</summary>
         public Control Screen
@@ -124,27 +130,25 @@ namespace MiveTo.Tests
         /// <summary>Logged in as the user, on the flight list.</summary>
         public void LoginAs(string user, string password)
         {
-            if (Service.IsLoggedIn && Service.CurrentUser == user)
+            // Back to the flight list, where the session's screens start.
+            while (Service.IsLoggedIn && Service.CurrentUser == user && !(Screen is FlightSelectControl))
             {
-                // Back to the flight list, where the session's screens start.
-                while (!(Screen is FlightSelectControl))
-                {
-                    Control before = Screen;
-                    Menu("Back");
-                    WaitFor(() => Screen != before);
-                }
-                return;
+                Control before = Screen;
+                Menu("Back");
+                if (Screen == before) break;
             }
-            if (Service.IsLoggedIn) Menu("Log out");
+            if (Service.IsLoggedIn && Service.CurrentUser == user && Screen is FlightSelectControl) return;
+            if (Service.IsLoggedIn || !(Screen is LoginListControl)) Menu("Log out");
             WaitFor(() => Screen is LoginListControl && Find<Button>("LoginButton").Enabled);
             Scan(user + " " + password);
             WaitFor(() => Screen is FlightSelectControl);
         }
 
-        /// <summary>Logged in as anna, activates the flight for loading or unloading.</summary>
+        /// <summary>Logged in (as anna unless someone is), activates the flight for loading or unloading.</summary>
         public void Activate(string flight, ScannerService.FlightModeEnum mode)
         {
-            LoginAs("anna", "1234");
+            if (Service.IsLoggedIn) LoginAs(Service.CurrentUser, null);
+            else LoginAs("anna", "1234");
             WaitFor(() => Service.TodaysFlights.Count > 0);
             Ui(() => Find<ComboBox>("ADSelection").SelectedIndex = 2);
             ListBox flights = Find<ListBox>("FlightCtrl");

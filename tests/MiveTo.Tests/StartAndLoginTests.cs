@@ -33,5 +33,19 @@ namespace MiveTo.Tests
             app.WaitFor(() => app.Screen is FlightSelectControl);
             Assert.Equal("bert", app.Service.CurrentUser);
         }
+
+        [Fact]
+        public void LogOutEndsTheSessionOnTheServer()
+        {
+            app.LoginAs("anna", "1234");
+            string token = app.Service.SecurityToken;
+            app.Menu("Log out");
+            app.WaitFor(() => app.Screen is LoginListControl);
+            Assert.False(app.Service.IsLoggedIn);
+            string other;
+            ScannerServiceClient server = app.ServerClient(out other);
+            var fault = Assert.Throws<Microsoft.Tools.ServiceModel.CFFaultException>(() => server.GetSettings(ref token, 0));
+            Assert.Equal("Client.Authentication", fault.FaultCode);
+        }
     }
 }

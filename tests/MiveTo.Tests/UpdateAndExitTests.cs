@@ -1,0 +1,38 @@
+using System;
+using System.IO;
+using System.Windows.Forms;
+using Microsoft.Win32;
+using Xunit;
+
+namespace MiveTo.Tests
+{
+    /// <summary>Runs last (collections run by name): the program exits at its end.</summary>
+    [Collection("Z, the program exits")]
+    public class UpdateAndExitTests
+    {
+        private readonly AppFixture app = AppFixture.App;
+
+        [Fact]
+        public void AnUpdateIsDownloadedThenInstallingExitsTheProgram()
+        {
+            app.LoginAs("anna", "1234");
+            app.Menu("Check for updates");
+            app.WaitFor(() => app.Screen is CheckForUpdatesControl);
+            Assert.Equal("Update available!", app.Find<Label>("textBox1").Text);
+            Assert.Equal("Download version 1.0.1.0", app.Find<Button>("updateButton").Text);
+            app.Click("updateButton");
+            app.WaitFor(() => app.Find<Button>("updateButton").Text == "Install now");
+            string downloaded = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments), "Soltetia", "BELVERIX", "MiveToSetup.cab");
+            Assert.Equal(File.ReadAllBytes(Path.Combine(AppFixture.Root, "stubs/server/MiveToSetup.cab")), File.ReadAllBytes(downloaded));
+
+            MainForm form = app.Form;
+            Button install = app.Find<Button>("updateButton");
+            form.BeginInvoke((Action)(() => install.PerformClick()));
+            Assert.True(app.ProgramThread.Join(20000));
+            Assert.True(form.IsDisposed);
+            Assert.False(form.Platform.IsStarted);
+            using (RegistryKey shell = Registry.CurrentUser.OpenSubKey(@"Software\Microsoft\Shell"))
+                Assert.Equal(0, shell.GetValue("HideTaskBar"));
+        }
+    }
+}
