@@ -42,7 +42,7 @@ namespace MiveTo
             menu.MenuItems.Add("Bags", delegate { Navigate(() => new BagsListControl(), true); });
             menu.MenuItems.Add("About", delegate { Navigate(() => new AboutControl(), true); });
             menu.MenuItems.Add("Check for updates", delegate { Navigate(() => new CheckForUpdatesControl(), true); });
-            menu.MenuItems.Add("Log out", delegate { ScannerService.Current.Logout(); ShowLogin(); });
+            menu.MenuItems.Add("Log out", delegate { LogOut(); });
             menu.MenuItems.Add("Exit", delegate { ExitApp(); });
             Menu = new MainMenu(new MenuItem[] { menu });
         }
@@ -128,6 +128,23 @@ namespace MiveTo
                 SysLog.Write(string.Format("HandleMessage({0}) exception: {1}", message, ex.Message));
                 ConfirmScanDialog.ShowDialog(ex.Message, MessageBoxButtons.OK);
             }
+        }
+
+        /// <summary>
+        /// A session the server no longer knows cannot be ended there; the login screen comes
+        /// all the same, and the next login replaces it.
+        /// </summary>
+        private void LogOut()
+        {
+            try
+            {
+                ScannerService.Current.Logout();
+            }
+            catch (Exception ex)
+            {
+                SysLog.Write(string.Format("Logout exception: {0}", ex.Message));
+            }
+            ShowLogin();
         }
 
         private void ShowLogin()
