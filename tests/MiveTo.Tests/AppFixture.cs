@@ -127,8 +127,10 @@ namespace MiveTo.Tests
             });
         }
 
-        /// <summary>Logged in as the user, on the flight list.</summary>
-        public void LoginAs(string user, string password)
+        private static readonly Dictionary<string, string> Passwords = new Dictionary<string, string> { { "anna", "1234" }, { "bert", "5678" } };
+
+        /// <summary>Logged in as the user (of the seed), on the flight list.</summary>
+        public void LoginAs(string user)
         {
             // Back to the flight list, where the session's screens start.
             while (Service.IsLoggedIn && Service.CurrentUser == user && !(Screen is FlightSelectControl))
@@ -140,15 +142,14 @@ namespace MiveTo.Tests
             if (Service.IsLoggedIn && Service.CurrentUser == user && Screen is FlightSelectControl) return;
             if (Service.IsLoggedIn || !(Screen is LoginListControl)) Menu("Log out");
             WaitFor(() => Screen is LoginListControl && Find<Button>("LoginButton").Enabled);
-            Scan(user + " " + password);
+            Scan(user + " " + Passwords[user]);
             WaitFor(() => Screen is FlightSelectControl);
         }
 
         /// <summary>Logged in (as anna unless someone is), activates the flight for loading or unloading.</summary>
         public void Activate(string flight, ScannerService.FlightModeEnum mode)
         {
-            if (Service.IsLoggedIn) LoginAs(Service.CurrentUser, null);
-            else LoginAs("anna", "1234");
+            LoginAs(Service.IsLoggedIn && Service.CurrentUser == "bert" ? "bert" : "anna");
             WaitFor(() => Service.TodaysFlights.Count > 0);
             Ui(() => Find<ComboBox>("ADSelection").SelectedIndex = 2);
             ListBox flights = Find<ListBox>("FlightCtrl");

@@ -14,7 +14,7 @@ namespace MiveTo.Tests
         [Fact]
         public void AboutShowsVersionsHostUserAndDevice()
         {
-            app.LoginAs("anna", "1234");
+            app.LoginAs("anna");
             app.Menu("About");
             app.WaitFor(() => app.Screen is AboutControl);
             Assert.Equal("Version: 1.0.0.0 Server: 1.0.1.2", app.Find<Label>("VersionCtrl").Text);
@@ -56,7 +56,7 @@ namespace MiveTo.Tests
             string token;
             ScannerServiceClient server = app.ServerClient(out token);
             server.UpdateLocationByFlightId(ref token, new BELVERIXLocationData { LocationType = LocationTypeEnum.BagTag, LocationTypeSpecified = true, Destination = "CDG", Comment = "no zone yet" }, 2);
-            app.LoginAs("bert", "5678");
+            app.LoginAs("bert");
             app.Activate("KL1001", ScannerService.FlightModeEnum.Load);
             app.Click("LoadUldButton");
             app.WaitFor(() => app.Screen is SelectLoadLocationControl);
@@ -92,7 +92,7 @@ namespace MiveTo.Tests
         [Fact]
         public void SettingsComeFromTheTemplateAndTheLogIsWritten()
         {
-            app.LoginAs("anna", "1234");
+            app.LoginAs("anna");
             string config = File.ReadAllText(Path.Combine(app.DataDir, "MiveTo.exe.config"));
             Assert.Contains("<add key=\"Platform\" value=\"MiveTo.ConsolePlatform.ConsoleBarcodePlatform, ConsolePlatform\" />", config);
             Assert.Contains("<add key=\"HostUrl\" value=\"" + app.HostUrl + "\" />", config);

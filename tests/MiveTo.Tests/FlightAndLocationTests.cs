@@ -12,7 +12,7 @@ namespace MiveTo.Tests
         [Fact]
         public void FlightListFiltersAndLoadActivatesTheFlight()
         {
-            app.LoginAs("anna", "1234");
+            app.LoginAs("anna");
             app.WaitFor(() => app.Find<ListBox>("FlightCtrl").Items.Count > 0);
             ComboBox kind = app.Find<ComboBox>("ADSelection");
             ListBox flights = app.Find<ListBox>("FlightCtrl");

@@ -37,7 +37,7 @@ namespace MiveTo.Tests
         [Fact]
         public void LogOutEndsTheSessionOnTheServer()
         {
-            app.LoginAs("anna", "1234");
+            app.LoginAs("anna");
             string token = app.Service.SecurityToken;
             app.Menu("Log out");
             app.WaitFor(() => app.Screen is LoginListControl);

@@ -15,7 +15,7 @@ namespace MiveTo.Tests
         [Fact]
         public void AnUpdateIsDownloadedThenInstallingExitsTheProgram()
         {
-            app.LoginAs("anna", "1234");
+            app.LoginAs("anna");
             app.Menu("Check for updates");
             app.WaitFor(() => app.Screen is CheckForUpdatesControl);
             Assert.Equal("Update available!", app.Find<Label>("textBox1").Text);
