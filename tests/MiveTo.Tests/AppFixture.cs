@@ -45,9 +45,15 @@ namespace MiveTo.Tests
             HostUrl = string.Format("https://localhost:{0}/BELVERIX/Soltetia.BELVERIX.MessageHandler/ScannerService/", port);
             Console.SetIn(new ScanReader(scans));
             MobileConfiguration.Current.SetValue("HostUrl", HostUrl);
-            ProgramThread = new Thread(() => typeof(MainForm).Assembly.EntryPoint.Invoke(null, null));
+            Exception programError = null;
+            ProgramThread = new Thread(() =>
+            {
+                try { typeof(MainForm).Assembly.EntryPoint.Invoke(null, null); }
+                catch (Exception e) { programError = e; }
+            });
             ProgramThread.Start();
-            Until(() => MainForm.Current != null && MainForm.Current.IsHandleCreated, 60000);
+            Until(() => (MainForm.Current != null && MainForm.Current.IsHandleCreated) || programError != null, 60000);
+            Assert.Null(programError);
             WaitFor(() => Screen is LoginListControl);
         }
 
