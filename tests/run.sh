@@ -7,7 +7,8 @@ root=$(cd "$(dirname "$0")/.." && pwd)
 export MIVETO_TEST_PORT=$(python3 -c 'import socket; s = socket.socket(); s.bind(("localhost", 0)); print(s.getsockname()[1])')
 python3 "$root/stubs/server/scanner_server.py" --port "$MIVETO_TEST_PORT" > "$root/tests/server.log" 2>&1 &
 server=$!
-trap 'kill $server' EXIT
+export TMPDIR=$(mktemp -d)
+trap 'kill $server; rm -rf "$TMPDIR"' EXIT
 until python3 -c "import socket; socket.create_connection(('localhost', $MIVETO_TEST_PORT), 1)" 2>/dev/null; do sleep 0.2; done
 MONO_IOMAP=all LD_LIBRARY_PATH="$root/stubs/coredll${LD_LIBRARY_PATH:+:$LD_LIBRARY_PATH}" \
   xvfb-run -a dotnet test "$root/tests/MiveTo.Tests" --no-build -nologo "$@"
