@@ -183,6 +183,39 @@ namespace MiveTo.Tests
             return Ui(() => result.Text);
         }
 
+        /// <summary>
+        /// ProcessTag, as the scan screen calls it, for each tag at the location (null: free
+        /// loading) after setup, in one call on the UI thread: no server refresh comes between.
+        /// The active flight's State, LoadingMode, Flight and Id and the current location are put
+        /// back afterwards.
+        /// </summary>
+        public ScannerService.ProcessTageResultEnum[] ProcessTags(BELVERIXLocationData at, Action setup, bool confirmed, params string[] tags)
+        {
+            return Ui(() =>
+            {
+                BELVERIXFlightData flight = Service.ActiveFlightData;
+                BELVERIXLocationData location = Service.CurrentLoadLocation;
+                FlightStateEnum state = flight.State;
+                FlightLoadingModeEnum mode = flight.LoadingMode;
+                string name = flight.Flight;
+                int id = flight.Id;
+                try
+                {
+                    if (setup != null) setup();
+                    Service.CurrentLoadLocation = at;
+                    return tags.Select(tag => Service.ProcessTag(tag, confirmed)).ToArray();
+                }
+                finally
+                {
+                    flight.State = state;
+                    flight.LoadingMode = mode;
+                    flight.Flight = name;
+                    flight.Id = id;
+                    Service.CurrentLoadLocation = location;
+                }
+            });
+        }
+
         /// <summary>A client of the scanner server of its own, to see what reached it.</summary>
         public ScannerServiceClient ServerClient(out string token)
         {

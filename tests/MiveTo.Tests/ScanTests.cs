@@ -75,6 +75,7 @@ namespace MiveTo.Tests
             app.ScanLocation("Mixed area");
             app.Scan("74064305");
             Assert.Equal("Bag is already unloaded at another location. Move it here?", app.AnswerDialog(true));
+            app.WaitFor(() => app.Service.Bags.Single(b => b.TagNr == "0074064305").LocationId == 9);
             app.WaitFor(() => app.Service.MsgQueueCount == 0);
             Assert.Equal(9, app.ServerBag(4, "0074064305").LocationId);
         }
