@@ -165,6 +165,22 @@ namespace MiveTo.Tests
             WaitFor(() => Screen != before);
         }
 
+        /// <summary>The flight activated for ULD loading, on its location list.</summary>
+        public void ToLocations(string flight)
+        {
+            Activate(flight, ScannerService.FlightModeEnum.Load);
+            Click("LoadUldButton");
+            WaitFor(() => Screen is SelectLoadLocationControl);
+        }
+
+        /// <summary>From the location list, the location selected in the list and chosen.</summary>
+        public void SelectLocation(Func<BELVERIXLocationData, bool> which)
+        {
+            ListBox locations = Find<ListBox>("LoadLocationCtrl");
+            Ui(() => locations.SelectedItem = Service.Locations.First(which));
+            Click("LoadButton");
+        }
+
         /// <summary>From the location list, a location chosen by scanning its ULD number.</summary>
         public void ScanLocation(string uldNr)
         {

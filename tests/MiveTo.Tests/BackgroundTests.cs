@@ -57,14 +57,10 @@ namespace MiveTo.Tests
             ScannerServiceClient server = app.ServerClient(out token);
             server.UpdateLocationByFlightId(ref token, new BELVERIXLocationData { LocationType = LocationTypeEnum.BagTag, LocationTypeSpecified = true, Destination = "CDG", Comment = "no zone yet" }, 2);
             app.LoginAs("bert");
-            app.Activate("KL1001", ScannerService.FlightModeEnum.Load);
-            app.Click("LoadUldButton");
-            app.WaitFor(() => app.Screen is SelectLoadLocationControl);
-            ListBox locations = app.Find<ListBox>("LoadLocationCtrl");
-            Assert.Null(app.Ui(() => locations.ContextMenu));
+            app.ToLocations("KL1001");
+            Assert.Null(app.Ui(() => app.Find<ListBox>("LoadLocationCtrl").ContextMenu));
             app.WaitFor(() => app.Service.Locations.Any(l => l.Comment == "no zone yet"), 25000);
-            app.Ui(() => locations.SelectedItem = app.Service.Locations.Single(l => l.Comment == "no zone yet"));
-            app.Click("LoadButton");
+            app.SelectLocation(l => l.Comment == "no zone yet");
             app.WaitFor(() => app.Screen is EnterLoadZoneControl);
             app.Ui(() => app.Find<TextBox>("ScanInputBox").Text = "7");
             app.Click("OKButton");

@@ -44,13 +44,9 @@ namespace MiveTo.Tests
         [Fact]
         public void UldLoadingPicksALocationBySelectionOrByScan()
         {
-            app.Activate("KL1234", ScannerService.FlightModeEnum.Load);
-            app.Click("LoadUldButton");
-            app.WaitFor(() => app.Screen is SelectLoadLocationControl);
-            ListBox locations = app.Find<ListBox>("LoadLocationCtrl");
-            Assert.NotNull(app.Ui(() => locations.ContextMenu));
-            app.Ui(() => locations.SelectedIndex = 0);
-            app.Click("LoadButton");
+            app.ToLocations("KL1234");
+            Assert.NotNull(app.Ui(() => app.Find<ListBox>("LoadLocationCtrl").ContextMenu));
+            app.SelectLocation(l => l.Id == 1);
             app.WaitFor(() => app.Screen is ScanBagsControl);
             Assert.Equal("AKE12345KL", app.Service.CurrentLoadLocation.ULDNr);
 
@@ -69,9 +65,7 @@ namespace MiveTo.Tests
             Assert.Null(app.Service.CurrentLoadLocation);
             Assert.Equal("Free loading", app.Find<TextBox>("LocationHeader").Text);
 
-            app.Activate("HV5678", ScannerService.FlightModeEnum.Load);
-            app.Click("LoadUldButton");
-            app.WaitFor(() => app.Screen is SelectLoadLocationControl);
+            app.ToLocations("HV5678");
             Assert.Equal("Free loading", app.Find<Button>("LoadButton").Text);
             app.Click("LoadButton");
             app.WaitFor(() => app.Screen is ScanBagsControl);
@@ -81,12 +75,8 @@ namespace MiveTo.Tests
         [Fact]
         public void AUldWithoutNumberAsksForItAndNewLocationsReachTheServer()
         {
-            app.Activate("KL1001", ScannerService.FlightModeEnum.Load);
-            app.Click("LoadUldButton");
-            app.WaitFor(() => app.Screen is SelectLoadLocationControl);
-            ListBox locations = app.Find<ListBox>("LoadLocationCtrl");
-            app.Ui(() => locations.SelectedItem = app.Service.Locations.Single(l => l.Id == 5));
-            app.Click("LoadButton");
+            app.ToLocations("KL1001");
+            app.SelectLocation(l => l.Id == 5);
             app.WaitFor(() => app.Screen is EditLocationControl);
             app.Scan("AKE77777KL");
             app.WaitFor(() => app.Find<ComboBox>("ULDNrCtrl").Text == "AKE77777KL");
@@ -96,7 +86,7 @@ namespace MiveTo.Tests
             ScannerServiceClient server = app.ServerClient(out token);
             Assert.Equal("AKE77777KL", server.GetLocationsByFlightId(ref token, 2, 0).Single(l => l.Id == 5).ULDNr);
 
-            locations = app.Find<ListBox>("LoadLocationCtrl");
+            ListBox locations = app.Find<ListBox>("LoadLocationCtrl");
             app.Ui(() => locations.ContextMenu.MenuItems[1].PerformClick());
             app.WaitFor(() => app.Screen is EditLocationControl);
             app.Ui(() =>
@@ -118,12 +108,8 @@ namespace MiveTo.Tests
         [Fact]
         public void ALocationWithoutCompartmentAsksForTheLoadZone()
         {
-            app.Activate("KL1234", ScannerService.FlightModeEnum.Load);
-            app.Click("LoadUldButton");
-            app.WaitFor(() => app.Screen is SelectLoadLocationControl);
-            ListBox locations = app.Find<ListBox>("LoadLocationCtrl");
-            app.Ui(() => locations.SelectedItem = app.Service.Locations.Single(l => l.Id == 4));
-            app.Click("LoadButton");
+            app.ToLocations("KL1234");
+            app.SelectLocation(l => l.Id == 4);
             app.WaitFor(() => app.Screen is EnterLoadZoneControl);
             app.Ui(() => app.Find<TextBox>("ScanInputBox").Text = " 31R ");
             app.Click("OKButton");

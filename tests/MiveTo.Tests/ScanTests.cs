@@ -13,8 +13,7 @@ namespace MiveTo.Tests
         [Fact]
         public void AScannedBagIsLoadedAndReachesTheServer()
         {
-            app.Activate("KL1234", ScannerService.FlightModeEnum.Load);
-            app.Click("LoadUldButton");
+            app.ToLocations("KL1234");
             app.ScanLocation("AKE23456KL");
             int loaded = app.Service.BagsLoadedInCurrentLocation;
             Assert.Equal(loaded + "/40", app.Find<Label>("BagsLoadedOnLocation").Text);
@@ -33,8 +32,7 @@ namespace MiveTo.Tests
         [Fact]
         public void AFailedScanShowsWhyInRed()
         {
-            app.Activate("KL1234", ScannerService.FlightModeEnum.Load);
-            app.Click("LoadUldButton");
+            app.ToLocations("KL1234");
             app.ScanLocation("AKE23456KL");
             Assert.Equal("Only transfer bags allowed at this location", app.ScanTag("74123401"));
             Assert.Equal(Color.Red, app.Screen.BackColor);
@@ -44,8 +42,7 @@ namespace MiveTo.Tests
         [Fact]
         public void ScanningAUldNumberSwitchesTheLoadLocation()
         {
-            app.Activate("KL1234", ScannerService.FlightModeEnum.Load);
-            app.Click("LoadUldButton");
+            app.ToLocations("KL1234");
             app.ScanLocation("AKE23456KL");
             Assert.Equal("New load location selected", app.ScanTag("AKE12345KL"));
             Assert.Equal(1, app.Service.CurrentLoadLocation.Id);
