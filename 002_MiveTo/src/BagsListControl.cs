@@ -15,6 +15,8 @@ namespace MiveTo
             // style only when its MappingName matches the source's list name.
             list = new BindingListView<BELVERIXBagData>("BagsList", ScannerService.Current.Bags, null);
             bagsGrid.DataSource = list;
+            // The device's grid only shows the bags; Mono's would edit cells and add rows.
+            bagsGrid.ReadOnly = true;
             DataGridTableStyle ts = new DataGridTableStyle();
             ts.MappingName = "BagsList";    // datasource name
             DataGridColumnStyle col4 = new DataGridTextBoxColumn();
@@ -61,6 +63,8 @@ namespace MiveTo
                 // disposal the predicate returns false without touching the text box.
                 list.FilterPredicate = (item) => (IsDisposed) ? false : item.TagNr.Contains(searchBox.Text);
             }
+            // Mono's grid takes the focus when its list is reset; the device's does not.
+            searchBox.Focus();
         }
 
         private void clrButton_Click(object sender, EventArgs e)

@@ -85,11 +85,14 @@ namespace MiveTo.Tests
             app.WaitFor(() => app.Screen is BagsListControl);
             DataGrid grid = app.Find<DataGrid>("bagsGrid");
             System.Func<int> rows = () => app.Ui(() => ((System.Collections.IList)grid.DataSource).Count);
+            TextBox search = app.Find<TextBox>("searchBox");
             Assert.Equal(9, rows());
-            app.Ui(() => app.Find<TextBox>("searchBox").Text = "412340");
+            app.Ui(() => { search.Focus(); search.Text = "412340"; });
             Assert.Equal(9, rows());
-            app.Ui(() => app.Find<TextBox>("searchBox").Text = "4123407");
+            app.Ui(() => search.Text = "4123407");
             Assert.Equal(1, rows());
+            // The user goes on typing in the box, and the grid only shows the bags.
+            Assert.True(app.Ui(() => search.Focused && grid.ReadOnly));
             Assert.Equal("AKE12345KL/LHR/Mixed", app.Ui(() => ((BELVERIXBagData)((System.Collections.IList)grid.DataSource)[0]).Location));
             app.Click("clrButton");
             Assert.Equal(9, rows());
