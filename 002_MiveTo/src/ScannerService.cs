@@ -1745,7 +1745,7 @@ namespace MiveTo
                 if ((SubType.Airline == null || ActiveFlightData.Flight.StartsWith(SubType.Airline, StringComparison.InvariantCultureIgnoreCase))
                     && BaggageSubType.StartsWith(SubType.SubtypeMatch, StringComparison.InvariantCultureIgnoreCase))
                 {
-                    foreach (string Exception in bag.ExceptionData.Split(','))
+                    foreach (string Exception in (bag.ExceptionData ?? "").Split(','))
                     {
                         if (Exception.Equals(SubType.ExceptionData, StringComparison.InvariantCultureIgnoreCase))
                             return true;

@@ -107,6 +107,8 @@ namespace MiveTo.Tests
             Assert.Equal(new[] { No, No, Passed }, Tags(Full(subType: "rush hour"), tags));
             Assert.Equal(new[] { No, No, Passed }, Tags(Full(subType: "PRIO"), tags));
             Assert.Equal(new[] { Passed, Passed, Passed }, Tags(Full(subType: "VIP"), tags));
+            // A new bag on a LoadAll flight has no exception data: judged like one with no code.
+            Assert.Equal(No, Tags(Full(subType: "CREW"), f => f.LoadingMode = FlightLoadingModeEnum.LoadAll, "74123497")[0]);
             // The KL rules hold for KL flights only; PRIO's for every carrier.
             Assert.Equal(new[] { Passed, Passed, Passed }, Tags(Full(subType: "CREW"), f => f.Flight = "HV1234", tags));
             Assert.Equal(new[] { No, No, Passed }, Tags(Full(subType: "PRIO"), f => f.Flight = "HV1234", tags));
