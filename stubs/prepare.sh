@@ -1,7 +1,7 @@
 #!/usr/bin/env bash
 # Makes this machine ready to run MiveTo with its stand-ins: installs Mono, Xvfb and the fonts
-# where they are missing, builds the solution and the coredll stand-in, and makes the scanner
-# server stand-in's certificate once and has Mono trust it.
+# where they are missing, builds the solution and the coredll stand-in, and has Mono trust the
+# scanner server stand-in's certificate.
 set -euo pipefail
 root=$(cd "$(dirname "$0")/.." && pwd)
 if ! command -v mono >/dev/null || ! command -v xvfb-run >/dev/null || ! command -v xauth >/dev/null \
@@ -12,9 +12,6 @@ if ! command -v mono >/dev/null || ! command -v xvfb-run >/dev/null || ! command
 fi
 dotnet build "$root/MiveTo.slnx" -nologo -v q -clp:"NoSummary;ErrorsOnly"
 "$root/stubs/coredll/build.sh"
-server="$root/stubs/server"
-if [ ! -f "$server/cert.pem" ]; then
-  openssl req -x509 -newkey rsa:2048 -nodes -keyout "$server/key.pem" -out "$server/cert.pem" -days 3650 \
-    -subj "/CN=localhost" -addext "subjectAltName=DNS:localhost,IP:127.0.0.1" 2>/dev/null
-  cert-sync --user --quiet "$server/cert.pem"
-fi
+# The certificate is tracked, so every checkout has the same one. Where an older checkout synced
+# another certificate for localhost, the first run removes it and only the second adds this one.
+for run in 1 2; do cert-sync --user --quiet "$root/stubs/server/cert.pem"; done
