@@ -1563,9 +1563,9 @@ namespace MiveTo
 
 				WriteUpdateToServerQueue(foundBag);
 
-				// A bag with Id 0 was created above and is not yet in Bags. Known bags are
-				// refreshed from the server reply.
-				if (foundBag.Id == 0) // Add if was not in the list, otherwise list should update with queue response
+				// A bag created above (Id 0) is not yet in Bags; one created by an earlier scan
+				// is. Known bags are refreshed from the server reply.
+				if (foundBag.Id == 0 && !Bags.Contains(foundBag)) // Add if was not in the list, otherwise list should update with queue response
 				{
 					Bags.Add(foundBag);
 				}
@@ -1638,7 +1638,7 @@ namespace MiveTo
 
 				WriteUpdateToServerQueue(foundBag);
 
-				if (foundBag.Id == 0) // Add if was not in the same list, otherwise list should update with queue response
+				if (foundBag.Id == 0 && !Bags.Contains(foundBag)) // Add if was not in the same list, otherwise list should update with queue response
 				{
 					Bags.Add(foundBag);
 				}

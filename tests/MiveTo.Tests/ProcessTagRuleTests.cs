@@ -180,6 +180,29 @@ namespace MiveTo.Tests
         }
 
         [Fact]
+        public void ANewBagScannedAgainBeforeTheServerKnowsItIsListedOnce()
+        {
+            app.Activate("KL1001", Mode.Load);
+            app.WaitFor(() => app.Service.MsgQueueCount == 0, 25000);
+            app.Ui(() => app.Service.HostUrl = "https://localhost:9/");
+            try
+            {
+                Func<int> listed = () => app.Ui(() => app.Service.Bags.Count(b => b.TagNr == "0004299201"));
+                Assert.Equal(R.OkToLoad, Tag("4299201"));
+                Assert.Equal(R.OkMovedLocation, Tag("4299201", At(6), true));
+                Assert.Equal(1, listed());
+                app.Activate("KL1001", Mode.Unload);
+                Assert.Equal(R.OkToUnload, Tag("4299201"));
+                Assert.Equal(1, listed());
+            }
+            finally
+            {
+                app.Ui(() => app.Service.HostUrl = app.HostUrl);
+                app.WaitFor(() => app.Service.MsgQueueCount == 0, 25000);
+            }
+        }
+
+        [Fact]
         public void ScansAreRefusedWhenTheQueueIsFull()
         {
             app.Activate("KL1001", Mode.Load);
