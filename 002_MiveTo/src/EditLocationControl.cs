@@ -231,7 +231,11 @@ namespace MiveTo
                     {
                         locationData.MaxCount = new short?(short.Parse(MaxBagsCtrl.Text));
                     }
-                    catch (Exception) { }
+                    catch (Exception ex)
+                    {
+                        ResultCtrl.Text = string.Format("System error:\r\n{0}", ex.Message);
+                        return;
+                    }
                 }
                 locationData.MaxCountSpecified = true;
 

@@ -93,9 +93,14 @@ namespace MiveTo.Tests
             {
                 app.Find<ComboBox>("LocationTypeCtrl").SelectedItem = "ULD";
                 app.Find<ComboBox>("BaggageTypeCtrl").SelectedItem = "Transfer";
-                app.Find<TextBox>("MaxBagsCtrl").Text = "12";
+                app.Find<TextBox>("MaxBagsCtrl").Text = "12x";
             });
             app.Scan("akn11111kl");
+            // A max count that is no number is refused, and the user may correct it.
+            app.Click("OkButton");
+            Assert.StartsWith("System error", app.Find<Label>("ResultCtrl").Text);
+            Assert.True(app.Ui(() => app.Screen is EditLocationControl && app.Screen.Enabled));
+            app.Ui(() => app.Find<TextBox>("MaxBagsCtrl").Text = "12");
             app.Click("OkButton");
             app.WaitFor(() => app.Screen is SelectLoadLocationControl);
             BELVERIXLocationData created = server.GetLocationsByFlightId(ref token, 2, 0).Single(l => l.ULDNr == "AKN11111KL");
