@@ -29,8 +29,8 @@ namespace MiveTo
         #endregion
 
         /// <summary>
-        /// Input stays disabled until UpdateLocationCompleted turns it back on. Trimmed text is
-        /// sent as is, even when empty.
+        /// Input stays disabled until UpdateLocationCompleted turns it back on, or until the send
+        /// fails to start. Trimmed text is sent as is, even when empty.
         /// </summary>
         private void ProcessLoadZone()
         {
@@ -49,10 +49,12 @@ namespace MiveTo
             catch (ScannerServiceException ex)
             {
                 ResultCtrl.Text = ex.Message;
+                EnableInput(true);
             }
             catch (Exception ex)
             {
                 ResultCtrl.Text = String.Format("System error:\r\n{0}", ex.Message);
+                EnableInput(true);
             }
         }
 
