@@ -268,13 +268,13 @@ namespace MiveTo
 		}
 		public void UpdateProgressValue(object sender,EventArgs e)
 		{
-			pbProgress.Value = totalBytesReceived;
+			pbProgress.Value = Math.Min(totalBytesReceived, pbProgress.Maximum);
 			Application.DoEvents();
 		}
 
 		public void SetProgressMax(object sender,EventArgs e)
 		{
-			pbProgress.Maximum = expectedLength;
+			pbProgress.Maximum = Math.Max(expectedLength, 0);
 			Application.DoEvents();
 		}
 
@@ -302,6 +302,10 @@ namespace MiveTo
 			{
 				m_fs.Close();
 				m_fs = null;
+			}
+			if(Response != null)
+			{
+				Response.Close();
 			}
 			textBox1.Text = "Error downloading.";
 			updateButton.Enabled = true;

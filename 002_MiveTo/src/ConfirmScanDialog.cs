@@ -11,8 +11,8 @@ namespace MiveTo
         /// </summary>
         public static DialogResult ShowDialog(string msg)
         {
-            ConfirmScanDialog dlg = new ConfirmScanDialog(msg);
-            return dlg.ShowDialog();
+            using (ConfirmScanDialog dlg = new ConfirmScanDialog(msg))
+                return dlg.ShowDialog();
         }
 
         public static DialogResult ShowDialog(string msg, MessageBoxButtons buttons)
@@ -26,8 +26,8 @@ namespace MiveTo
         /// </summary>
         public static DialogResult ShowDialog(string msg, MessageBoxButtons buttons, Color background, Color foreground)
         {
-            ConfirmScanDialog dlg = new ConfirmScanDialog(msg, buttons, background, foreground);
-            return dlg.ShowDialog();
+            using (ConfirmScanDialog dlg = new ConfirmScanDialog(msg, buttons, background, foreground))
+                return dlg.ShowDialog();
         }
 
         public ConfirmScanDialog(string msg)

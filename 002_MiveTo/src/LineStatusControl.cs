@@ -94,6 +94,7 @@ namespace MiveTo
                     sf.FormatFlags |= StringFormatFlags.NoWrap;
 
                     e.Graphics.DrawString(this.Text, this.Font, brush, rect, sf);
+                    sf.Dispose();
                 }
 
                 if (this.BatteryLevel.HasValue)
@@ -105,6 +106,7 @@ namespace MiveTo
                     sf.LineAlignment = StringAlignment.Near;
 
                     e.Graphics.DrawString(string.Format("bt {0}%", this.BatteryLevel.Value), this.Font, brush, rect, sf);
+                    sf.Dispose();
                 }
             }
         }

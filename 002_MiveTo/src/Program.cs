@@ -39,8 +39,9 @@ namespace MiveTo
             }
             #region FULL SCREEN
             // This runs after Application.Run returns or after the catch, restoring normal mode on
-            // exit; if fullScreen's constructor threw, fse is null here.
-            fse.Unload();
+            // exit; if fullScreen's constructor threw, fse is null here and only the registry is reset.
+            if (fse != null)
+                fse.Unload();
             Lockdown.LockDown.SetRegistryFullScreen(false, false, false);
             #endregion
         }

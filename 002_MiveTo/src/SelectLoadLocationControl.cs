@@ -79,7 +79,7 @@ namespace MiveTo
 
                     if (selLoc == null)
                     {
-                        throw new Exception("No location selected");
+                        throw new ScannerServiceException("No location selected");
                     }
 
                     this.ResultCtrl.Text = "";
