@@ -55,6 +55,26 @@ namespace MiveTo.Tests
             app.WaitFor(() => app.Service.MsgQueueCount == 0 && merged(), 25000);
         }
 
+        /// <summary>
+        /// Scans on KL1001 (loads all tags) while the server is out of reach, so nothing sent
+        /// comes back between them; afterwards the server is back and the queue sent.
+        /// </summary>
+        private void OnKL1001WithTheServerAway(Action scans)
+        {
+            app.Activate("KL1001", Mode.Load);
+            app.WaitFor(() => app.Service.MsgQueueCount == 0, 25000);
+            app.Ui(() => app.Service.HostUrl = "https://localhost:9/");
+            try
+            {
+                scans();
+            }
+            finally
+            {
+                app.Ui(() => app.Service.HostUrl = app.HostUrl);
+                app.WaitFor(() => app.Service.MsgQueueCount == 0, 25000);
+            }
+        }
+
         [Fact]
         public void TagsAreOneToTenDigitsPaddedWithZerosOnTheLeft()
         {
@@ -182,10 +202,7 @@ namespace MiveTo.Tests
         [Fact]
         public void ANewBagScannedAgainBeforeTheServerKnowsItIsListedOnce()
         {
-            app.Activate("KL1001", Mode.Load);
-            app.WaitFor(() => app.Service.MsgQueueCount == 0, 25000);
-            app.Ui(() => app.Service.HostUrl = "https://localhost:9/");
-            try
+            OnKL1001WithTheServerAway(() =>
             {
                 Func<int> listed = () => app.Ui(() => app.Service.Bags.Count(b => b.TagNr == "0004299201"));
                 Assert.Equal(R.OkToLoad, Tag("4299201"));
@@ -194,21 +211,13 @@ namespace MiveTo.Tests
                 app.Activate("KL1001", Mode.Unload);
                 Assert.Equal(R.OkToUnload, Tag("4299201"));
                 Assert.Equal(1, listed());
-            }
-            finally
-            {
-                app.Ui(() => app.Service.HostUrl = app.HostUrl);
-                app.WaitFor(() => app.Service.MsgQueueCount == 0, 25000);
-            }
+            });
         }
 
         [Fact]
         public void ScansAreRefusedWhenTheQueueIsFull()
         {
-            app.Activate("KL1001", Mode.Load);
-            app.WaitFor(() => app.Service.MsgQueueCount == 0, 25000);
-            app.Ui(() => app.Service.HostUrl = "https://localhost:9/");
-            try
+            OnKL1001WithTheServerAway(() =>
             {
                 string[] tags = Enumerable.Range(1, app.Service.QMax).Select(i => "42991" + i.ToString("00")).ToArray();
                 Assert.All(Tags(null, tags), result => Assert.Equal(R.OkToLoad, result));
@@ -216,12 +225,7 @@ namespace MiveTo.Tests
                 Assert.All(tags, tag => Assert.Equal(0, Bag("000" + tag).Id));
                 Assert.Equal(R.TooManyQueued, Tag("4299199"));
                 Assert.DoesNotContain(app.Ui(() => app.Service.Bags.ToArray()), b => b.TagNr == "0004299199");
-            }
-            finally
-            {
-                app.Ui(() => app.Service.HostUrl = app.HostUrl);
-                app.WaitFor(() => app.Service.MsgQueueCount == 0, 25000);
-            }
+            });
         }
     }
 }
