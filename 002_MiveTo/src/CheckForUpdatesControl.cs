@@ -9,6 +9,7 @@ using System.Net;
 using System.Xml;
 using System.Runtime.InteropServices;
 using System.Text;
+using System.Security.Cryptography;
 
 namespace MiveTo
 {
@@ -37,6 +38,7 @@ namespace MiveTo
 		private int totalBytesReceived;
 		private bool DownloadComplete = false;
 		private bool Cancel = false;
+		private HashAlgorithm downloadHash;
 		
 		#endregion
 
@@ -202,6 +204,7 @@ namespace MiveTo
 		{
 			Cancel = false;
 			totalBytesReceived = 0;
+			downloadHash = SHA256.Create();
 			Request = (HttpWebRequest)WebRequest.Create(new Uri((href.StartsWith("http:") || href.StartsWith("https:"))?href:ScannerService.Current.HostBaseUpdateUrl + href));
 			Request.BeginGetResponse(new AsyncCallback(ResponseReceived), null);
 			updateButton.Enabled = false;
@@ -238,6 +241,7 @@ namespace MiveTo
 			{
 				int read = Response.GetResponseStream().EndRead(res);
 				m_fs.Write(dataBuffer,0,read);
+				downloadHash.TransformBlock(dataBuffer,0,read,dataBuffer,0);
 				totalBytesReceived += read;
 				pbProgress.Invoke(new EventHandler(UpdateProgressValue));
 
@@ -253,6 +257,7 @@ namespace MiveTo
 					m_fs.Close();
 					m_fs = null;
 					Response.Close();
+					downloadHash.TransformFinalBlock(dataBuffer,0,0);
 
 					if(!Cancel)
 					this.Invoke(new EventHandler(AllDone));
@@ -316,6 +321,15 @@ namespace MiveTo
 
 		private void StartInstallerThenExit()
 		{
+			using(FileStream package = File.OpenRead(downloadPathName))
+			{
+				if(Convert.ToBase64String(SHA256.Create().ComputeHash(package)) != Convert.ToBase64String(downloadHash.Hash))
+				{
+					DownloadComplete = false;
+					updateButton.Text = string.Format("Download version {0}",version);
+					throw new IOException("The downloaded file has changed, press the button to download it again.");
+				}
+			}
 			const uint SEE_MASK_DEFAULT = 0;
 			SHELLEXECUTEEX ex = new SHELLEXECUTEEX();
 			ex.cbSize = 60;

@@ -13,7 +13,7 @@ namespace MiveTo.Tests
         private readonly AppFixture app = AppFixture.App;
 
         [Fact]
-        public void AnUpdateIsDownloadedThenInstallingExitsTheProgram()
+        public void AnUpdateIsDownloadedThenInstallingExitsTheProgramUnlessTheFileChanged()
         {
             app.LoginAs("anna");
             app.Menu("Check for updates");
@@ -24,6 +24,13 @@ namespace MiveTo.Tests
             app.WaitFor(() => app.Find<Button>("updateButton").Text == "Install now");
             string downloaded = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments), "Soltetia", "BELVERIX", "MiveToSetup.cab");
             Assert.Equal(File.ReadAllBytes(Path.Combine(AppFixture.Root, "stubs/server/MiveToSetup.cab")), File.ReadAllBytes(downloaded));
+
+            File.AppendAllText(downloaded, "changed after the download");
+            app.Click("updateButton");
+            Assert.Equal("The downloaded file has changed, press the button to download it again.", app.Find<Label>("textBox1").Text);
+            Assert.Equal("Download version 1.0.1.0", app.Find<Button>("updateButton").Text);
+            app.Click("updateButton");
+            app.WaitFor(() => app.Find<Button>("updateButton").Text == "Install now");
 
             MainForm form = app.Form;
             Button install = app.Find<Button>("updateButton");
