@@ -25,6 +25,7 @@ namespace MiveTo
 
 		private XmlDocument updates = new XmlDocument();
 		private string href;
+		private string sha256;
 		private Version version;
  
 		private string downloadPathName;
@@ -38,7 +39,6 @@ namespace MiveTo
 		private int totalBytesReceived;
 		private bool DownloadComplete = false;
 		private bool Cancel = false;
-		private HashAlgorithm downloadHash;
 		
 		#endregion
 
@@ -111,6 +111,7 @@ namespace MiveTo
 								if(version > current || force) 
 								{
 									this.href = node.Attributes["href"].Value;
+									this.sha256 = node.Attributes["sha256"] == null ? null : node.Attributes["sha256"].Value;
 									updateButton.Text = string.Format("Download version {0}",version);
 									updateButton.Visible = true;
 									textBox1.Text = "Update available!";
@@ -204,7 +205,6 @@ namespace MiveTo
 		{
 			Cancel = false;
 			totalBytesReceived = 0;
-			downloadHash = SHA256.Create();
 			Request = (HttpWebRequest)WebRequest.Create(new Uri((href.StartsWith("http:") || href.StartsWith("https:"))?href:ScannerService.Current.HostBaseUpdateUrl + href));
 			Request.BeginGetResponse(new AsyncCallback(ResponseReceived), null);
 			updateButton.Enabled = false;
@@ -241,7 +241,6 @@ namespace MiveTo
 			{
 				int read = Response.GetResponseStream().EndRead(res);
 				m_fs.Write(dataBuffer,0,read);
-				downloadHash.TransformBlock(dataBuffer,0,read,dataBuffer,0);
 				totalBytesReceived += read;
 				pbProgress.Invoke(new EventHandler(UpdateProgressValue));
 
@@ -257,7 +256,6 @@ namespace MiveTo
 					m_fs.Close();
 					m_fs = null;
 					Response.Close();
-					downloadHash.TransformFinalBlock(dataBuffer,0,0);
 
 					if(!Cancel)
 					this.Invoke(new EventHandler(AllDone));
@@ -323,11 +321,11 @@ namespace MiveTo
 		{
 			using(FileStream package = File.OpenRead(downloadPathName))
 			{
-				if(Convert.ToBase64String(SHA256.Create().ComputeHash(package)) != Convert.ToBase64String(downloadHash.Hash))
+				if(string.Compare(BitConverter.ToString(SHA256.Create().ComputeHash(package)).Replace("-",""), sha256, true) != 0)
 				{
 					DownloadComplete = false;
 					updateButton.Text = string.Format("Download version {0}",version);
-					throw new IOException("The downloaded file has changed, press the button to download it again.");
+					throw new IOException("The downloaded file does not match the SHA-256 in the update list, press the button to download it again.");
 				}
 			}
 			const uint SEE_MASK_DEFAULT = 0;

@@ -13,24 +13,32 @@ namespace MiveTo.Tests
         private readonly AppFixture app = AppFixture.App;
 
         [Fact]
-        public void AnUpdateIsDownloadedThenInstallingExitsTheProgramUnlessTheFileChanged()
+        public void AnUpdateIsDownloadedThenInstallingExitsTheProgramUnlessThePackageDoesNotMatchTheList()
         {
             app.LoginAs("anna");
             app.Menu("Check for updates");
             app.WaitFor(() => app.Screen is CheckForUpdatesControl);
             Assert.Equal("Update available!", app.Find<Label>("textBox1").Text);
             Assert.Equal("Download version 1.0.1.0", app.Find<Button>("updateButton").Text);
+            string served = Path.Combine(AppFixture.Root, "stubs/server/MiveToSetup.cab");
+            byte[] package = File.ReadAllBytes(served);
+            try
+            {
+                File.AppendAllText(served, "changed on the way");
+                app.Click("updateButton");
+                app.WaitFor(() => app.Find<Button>("updateButton").Text == "Install now");
+                app.Click("updateButton");
+                Assert.Equal("The downloaded file does not match the SHA-256 in the update list, press the button to download it again.", app.Find<Label>("textBox1").Text);
+                Assert.Equal("Download version 1.0.1.0", app.Find<Button>("updateButton").Text);
+            }
+            finally
+            {
+                File.WriteAllBytes(served, package);
+            }
             app.Click("updateButton");
             app.WaitFor(() => app.Find<Button>("updateButton").Text == "Install now");
             string downloaded = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments), "Soltetia", "BELVERIX", "MiveToSetup.cab");
-            Assert.Equal(File.ReadAllBytes(Path.Combine(AppFixture.Root, "stubs/server/MiveToSetup.cab")), File.ReadAllBytes(downloaded));
-
-            File.AppendAllText(downloaded, "changed after the download");
-            app.Click("updateButton");
-            Assert.Equal("The downloaded file has changed, press the button to download it again.", app.Find<Label>("textBox1").Text);
-            Assert.Equal("Download version 1.0.1.0", app.Find<Button>("updateButton").Text);
-            app.Click("updateButton");
-            app.WaitFor(() => app.Find<Button>("updateButton").Text == "Install now");
+            Assert.Equal(package, File.ReadAllBytes(downloaded));
 
             MainForm form = app.Form;
             Button install = app.Find<Button>("updateButton");
