@@ -9,4 +9,4 @@ if ! python3 -c 'import socket; socket.create_connection(("localhost", 8733), 1)
   echo "scanner server stand-in started, log in ${TMPDIR:-/tmp}/scanner_server.log"
   sleep 1
 fi
-FONTCONFIG_FILE="$root/stubs/fonts.conf" MONO_IOMAP=all LD_LIBRARY_PATH="$root/stubs/coredll${LD_LIBRARY_PATH:+:$LD_LIBRARY_PATH}" exec mono "$root/002_MiveTo/bin/Debug/net48/MiveTo.exe"
+FONTCONFIG_FILE="$root/stubs/fonts.conf" MONO_IOMAP=all LD_LIBRARY_PATH="$root/stubs/coredll${LD_LIBRARY_PATH:+:$LD_LIBRARY_PATH}" exec mono "$root/MiveTo/bin/Debug/net48/MiveTo.exe"
