@@ -21,7 +21,7 @@ namespace MiveTo
 		private System.ComponentModel.IContainer components;
 		private System.Windows.Forms.Button updateButton;
 		private System.Windows.Forms.ProgressBar pbProgress;
-		private System.Windows.Forms.Label textBox1;
+		private System.Windows.Forms.Label ResultCtrl;
 
 		private XmlDocument updates = new XmlDocument();
 		private string href;
@@ -114,7 +114,7 @@ namespace MiveTo
 									this.sha256 = node.Attributes["sha256"] == null ? null : node.Attributes["sha256"].Value;
 									updateButton.Text = string.Format("Download version {0}",version);
 									updateButton.Visible = true;
-									textBox1.Text = "Update available!";
+									ResultCtrl.Text = "Update available!";
 								}
 							}
 							catch (Exception)
@@ -123,12 +123,12 @@ namespace MiveTo
 					}
 					if(string.IsNullOrEmpty(href))
 					{
-						textBox1.Text = "No updates available.";
+						ResultCtrl.Text = "No updates available.";
 					}
 			}
 			catch(Exception)
 			{
-				textBox1.Text = "Unable to check for updates.";
+				ResultCtrl.Text = "Unable to check for updates.";
 			}
 		}
 
@@ -145,7 +145,7 @@ namespace MiveTo
 		{
 			this.updateButton = new System.Windows.Forms.Button();
 			this.pbProgress = new System.Windows.Forms.ProgressBar();
-			this.textBox1 = new System.Windows.Forms.Label();
+			this.ResultCtrl = new System.Windows.Forms.Label();
 			this.SuspendLayout();
 			// 
 			// updateButton
@@ -163,18 +163,18 @@ namespace MiveTo
 			this.pbProgress.Name = "pbProgress";
 			this.pbProgress.Size = new System.Drawing.Size(240, 20);
 			// 
-			// textBox1
+			// ResultCtrl
 			// 
-			this.textBox1.Location = new System.Drawing.Point(16, 19);
-			this.textBox1.Name = "textBox1";
-			this.textBox1.Size = new System.Drawing.Size(209, 127);
+			this.ResultCtrl.Location = new System.Drawing.Point(16, 19);
+			this.ResultCtrl.Name = "ResultCtrl";
+			this.ResultCtrl.Size = new System.Drawing.Size(209, 127);
 			// 
 			// CheckForUpdatesControl
 			// 
 			this.AutoScaleDimensions = new System.Drawing.SizeF(96F, 96F);
 			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
 			this.BackColor = System.Drawing.SystemColors.Window;
-			this.Controls.Add(this.textBox1);
+			this.Controls.Add(this.ResultCtrl);
 			this.Controls.Add(this.pbProgress);
 			this.Controls.Add(this.updateButton);
 			this.Name = "CheckForUpdatesControl";
@@ -197,7 +197,7 @@ namespace MiveTo
 			}
 			catch(Exception ex)
 			{
-				textBox1.Text = ex.Message;
+				ResultCtrl.Text = ex.Message;
 			}
 		}
 
@@ -210,7 +210,7 @@ namespace MiveTo
 			updateButton.Enabled = false;
 			Cursor.Current = Cursors.WaitCursor;
 			pbProgress.Visible = true;
-			textBox1.Text = "Downloading...";
+			ResultCtrl.Text = "Downloading...";
 		}
 
 		private void ResponseReceived(IAsyncResult res) 
@@ -288,7 +288,7 @@ namespace MiveTo
 			updateButton.Enabled = true;
 			updateButton.Text = "Install now";
 			pbProgress.Visible = false;
-			textBox1.Text = "Download completed, press the 'Install now' button to start the installation.\r\nAccept all the defaults in the installation dialogs.\r\nReboot the device after the installation is completed.";
+			ResultCtrl.Text = "Download completed, press the 'Install now' button to start the installation.\r\nAccept all the defaults in the installation dialogs.\r\nReboot the device after the installation is completed.";
 		}
 
 		private void Canceled(object sender, EventArgs e)
@@ -296,7 +296,7 @@ namespace MiveTo
 			Cursor.Current = Cursors.Default;
 			updateButton.Enabled = true;
 			pbProgress.Visible=false;
-			textBox1.Text = "Download canceled.";
+			ResultCtrl.Text = "Download canceled.";
 		}
 		
 		private void DownloadError(object sender,EventArgs e)
@@ -310,7 +310,7 @@ namespace MiveTo
 			{
 				Response.Close();
 			}
-			textBox1.Text = "Error downloading.";
+			ResultCtrl.Text = "Error downloading.";
 			updateButton.Enabled = true;
 			pbProgress.Visible = false;
 			Cursor.Current = Cursors.Default;

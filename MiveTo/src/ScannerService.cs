@@ -1712,10 +1712,10 @@ namespace MiveTo
             if (BaggageSubtypes == null)
             {
                 BaggageSubtypes = new List<BaggageSubtypeToExtensionData>();
-                var sySettings = BaggageSubtypeToExceptionData;
-                if (!string.IsNullOrEmpty(sySettings))
+                var subtypeSettings = BaggageSubtypeToExceptionData;
+                if (!string.IsNullOrEmpty(subtypeSettings))
                 {
-                    string[] PerAirlineRules = sySettings.Split('|');
+                    string[] PerAirlineRules = subtypeSettings.Split('|');
                     foreach (string Rule in PerAirlineRules)
                     {
                         string[] RuleParts = Rule.Split(':');
@@ -1736,7 +1736,7 @@ namespace MiveTo
                         }
 
                     }
-                    SysLog.Write(string.Format("Loaded {0} baggage subtypes from: {1}", BaggageSubtypes.Count, sySettings));
+                    SysLog.Write(string.Format("Loaded {0} baggage subtypes from: {1}", BaggageSubtypes.Count, subtypeSettings));
                 }
             }
 

@@ -36,7 +36,7 @@ namespace MiveTo
                 cm.MenuItems.Add(new MenuItem() { Text = Properties.Resources.strNew });
 
                 // Handlers are bound by index, so item 0 must stay Edit and item 1 must stay New.
-                cm.MenuItems[0].Click += SelectLoadLocationControl_Click;
+                cm.MenuItems[0].Click += EditLocationCmd_Click;
                 cm.MenuItems[1].Click += AddLocationCmd_Click;
 
                 this.LoadLocationCtrl.ContextMenu = cm;
@@ -48,7 +48,7 @@ namespace MiveTo
             SetLoadButtonText();
         }
 
-        private void SelectLoadLocationControl_Click(object sender, EventArgs e)
+        private void EditLocationCmd_Click(object sender, EventArgs e)
         {
             // SelectedItem may be null, and it is passed on unchanged.
             BELVERIXLocationData selLocation = this.LoadLocationCtrl.SelectedItem as BELVERIXLocationData;
@@ -176,16 +176,16 @@ namespace MiveTo
         #endregion
 
         private void SetLoadButtonText() {
-            string s0 = (ScannerService.Current.ActiveFlightData.IsArrival) ? Properties.Resources.strFreeUnloading : Properties.Resources.strFreeLoading;
+            string freeText = (ScannerService.Current.ActiveFlightData.IsArrival) ? Properties.Resources.strFreeUnloading : Properties.Resources.strFreeLoading;
             int count = ScannerService.Current.Locations.Count;
             // The text changes only on the first call or when the list switches between empty and
             // non-empty. A count going from 0 to 3 shows strSelectLocation, while 3 to 5 leaves
             // the text as it is.
             if (this._LastCount != count) {
-                bool flag = this._LastCount <= 0;
-                bool flag2 = count <= 0;
-                if (this._LastCount == -1 || flag != flag2) {
-                    this.LoadButton.Text = flag2 ? s0 : Properties.Resources.strSelectLocation;
+                bool wasEmpty = this._LastCount <= 0;
+                bool isEmpty = count <= 0;
+                if (this._LastCount == -1 || wasEmpty != isEmpty) {
+                    this.LoadButton.Text = isEmpty ? freeText : Properties.Resources.strSelectLocation;
                 }
                 this._LastCount = count;
             }

@@ -14,9 +14,9 @@ namespace MiveTo
         private PropertyDescriptorCollection properties;
         private string listName;
 
-        public TypedBindingList(string typeName)
+        public TypedBindingList(string listName)
         {
-            this.listName = typeName;
+            this.listName = listName;
             // Descriptors are read once here and reused on every GetItemProperties call with no
             // accessors.
             this.properties = TypeDescriptor.GetProperties(typeof(T));

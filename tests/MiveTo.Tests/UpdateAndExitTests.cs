@@ -18,7 +18,7 @@ namespace MiveTo.Tests
             app.LoginAs("anna");
             app.Menu("Check for updates");
             app.WaitFor(() => app.Screen is CheckForUpdatesControl);
-            Assert.Equal("Update available!", app.Find<Label>("textBox1").Text);
+            Assert.Equal("Update available!", app.Find<Label>("ResultCtrl").Text);
             Assert.Equal("Download version 1.0.1.0", app.Find<Button>("updateButton").Text);
             string served = Path.Combine(AppFixture.Root, "stubs/server/MiveToSetup.cab");
             byte[] package = File.ReadAllBytes(served);
@@ -28,7 +28,7 @@ namespace MiveTo.Tests
                 app.Click("updateButton");
                 app.WaitFor(() => app.Find<Button>("updateButton").Text == "Install now");
                 app.Click("updateButton");
-                Assert.Equal("The downloaded file does not match the SHA-256 in the update list, press the button to download it again.", app.Find<Label>("textBox1").Text);
+                Assert.Equal("The downloaded file does not match the SHA-256 in the update list, press the button to download it again.", app.Find<Label>("ResultCtrl").Text);
                 Assert.Equal("Download version 1.0.1.0", app.Find<Button>("updateButton").Text);
             }
             finally
