@@ -227,7 +227,7 @@ namespace MiveTo
 				Response.GetResponseStream().
 					BeginRead(dataBuffer,0,DataBlockSize,
 					new AsyncCallback(OnDataRead),
-					(object)this);
+					this);
 			} 
 			catch (Exception) 
 			{
@@ -249,7 +249,7 @@ namespace MiveTo
 					Response.GetResponseStream()
 						.BeginRead(dataBuffer,0,DataBlockSize,
 						new AsyncCallback(OnDataRead),
-						(object)this);
+						this);
 				} 
 				else 
 				{

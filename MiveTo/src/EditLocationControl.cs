@@ -107,10 +107,9 @@ namespace MiveTo
             MaxBagsCtrl.Text = locationData.MaxCount != null ? locationData.MaxCount.Value.ToString() : "";
 
             {
-                LocationTypeEnum e = LocationTypeEnum.ULD;
                 foreach (System.Reflection.FieldInfo f in typeof(LocationTypeEnum).GetFields(System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.Public))
                 {
-                    LocationTypeEnum i = (LocationTypeEnum)f.GetValue(e);
+                    LocationTypeEnum i = (LocationTypeEnum)f.GetValue(null);
                     LocationTypeCtrl.Items.Add(i.ToString());
                     if (locationData.LocationTypeSpecified && locationData.LocationType == i)
                     {
@@ -120,10 +119,9 @@ namespace MiveTo
             }
 
             {
-                BaggageTypeEnum e = BaggageTypeEnum.None;
                 foreach (System.Reflection.FieldInfo f in typeof(BaggageTypeEnum).GetFields(System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.Public))
                 {
-                    BaggageTypeEnum i = (BaggageTypeEnum)f.GetValue(e);
+                    BaggageTypeEnum i = (BaggageTypeEnum)f.GetValue(null);
                     BaggageTypeCtrl.Items.Add(i.ToString());
                     if (locationData.BaggageTypeSpecified && locationData.BaggageType == i)
                     {

@@ -97,7 +97,7 @@ namespace MiveTo
                 }
                 else
                 {
-                    // Point to tne next one
+                    // Point to the next one
                     ++QLast;
                 }
 
@@ -162,8 +162,7 @@ namespace MiveTo
                 {
                     using (System.Xml.XmlReader xmlReader = System.Xml.XmlReader.Create(GetQueueFileName(QFirst)))
                     {
-                        object o = serializer.Deserialize(xmlReader);
-                        return (T)o;
+                        return (T)serializer.Deserialize(xmlReader);
                     }
                 }
             }

@@ -32,7 +32,7 @@ namespace MiveTo
             LocationHeader.Text = ScannerService.Current.CurrentLoadLocation == null ? 
                 Properties.Resources.strFreeLoading : ScannerService.Current.CurrentLoadLocation.ToString();
 			
-            // Whithout the delegate the new value will change, but the old value will 
+            // Without the delegate the new value will change, but the old value will 
 		    // stick about until the CommitChanges is done.
 		    Binding binding1 = new Binding("Text", ScannerService.Current, "");
 		    binding1.Format += new ConvertEventHandler(BagsLoadedOnLocationBinding_Format);
