@@ -1,4 +1,5 @@
 using System;
+using System.ComponentModel;
 using System.Windows.Forms;
 
 namespace MiveTo
@@ -14,6 +15,8 @@ namespace MiveTo
             // The first argument must equal ts.MappingName below, because the grid applies a table
             // style only when its MappingName matches the source's list name.
             list = new BindingListView<BELVERIXBagData>("BagsList", ScannerService.Current.Bags, null);
+            // Added before the grid binds, so it runs before the grid's own handler.
+            list.ListChanged += list_ListChanged;
             bagsGrid.DataSource = list;
             // The device's grid only shows the bags; Mono's would edit cells and add rows.
             bagsGrid.ReadOnly = true;
@@ -65,6 +68,17 @@ namespace MiveTo
             }
             // Mono's grid takes the focus when its list is reset; the device's does not.
             searchBox.Focus();
+        }
+
+        private void list_ListChanged(object sender, ListChangedEventArgs e)
+        {
+            // When a list without rows gets some, Mono's grid moves to the first row before it
+            // counts the rows; bound again, it counts them first. The device's grid does not need it.
+            if (bagsGrid.DataSource != null && list.Count > 0 && bagsGrid.BindingContext[list].Position < 0)
+            {
+                bagsGrid.DataSource = null;
+                bagsGrid.DataSource = list;
+            }
         }
 
         private void clrButton_Click(object sender, EventArgs e)

@@ -96,6 +96,12 @@ namespace MiveTo.Tests
             Assert.Equal("AKE12345KL/LHR/Mixed", app.Ui(() => ((BELVERIXBagData)((System.Collections.IList)grid.DataSource)[0]).Location));
             app.Click("clrButton");
             Assert.Equal(9, rows());
+            // From no rows back to all: the grid lists them again, and the program goes on.
+            app.Ui(() => search.Text = "99999");
+            Assert.Equal(0, rows());
+            app.Click("clrButton");
+            Assert.Equal(9, rows());
+            Assert.True(app.ProgramThread.IsAlive);
         }
     }
 }
